@@ -27,7 +27,7 @@ internal static class OpenBrowserLauncher
         {
             Uri uri;
             if (Uri.TryCreate(argument, UriKind.Absolute, out uri)
-                && (uri.Scheme == "https" || uri.Scheme == "http"))
+                && (uri.Scheme == Uri.UriSchemeHttps || uri.Scheme == Uri.UriSchemeHttp))
             {
                 options += " \"" + uri.AbsoluteUri + "\"";
             }
